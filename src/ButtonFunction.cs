@@ -13,9 +13,9 @@ public class ButtonFunction : MonoBehaviour
     /// </summary>
     void OnMouseDrag()
     {
-        if (GameManager.AA.IsDead)
+        if (GameManager.Data.IsDead)
             return;
-        if (GameManager.AA.IsPaused)
+        if (GameManager.Data.IsPaused)
             return;
 
         ExecuteFunction();

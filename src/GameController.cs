@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms;
 
 using UnityEngine.Advertisements;
 using ChartboostSDK;
@@ -39,11 +38,11 @@ public class GameController : MonoBehaviour
 	
 	private int score;
 
-	public lbl labels = new lbl();
-	public pan panels = new pan();
-	public icn icons = new icn();
-	public btn buttons = new btn();
-	public spr sprites = new spr();
+	public HudLabels labels = new HudLabels();
+	public PanelObjects panels = new PanelObjects();
+	public IconObjects icons = new IconObjects();
+	public ButtonRefs buttons = new ButtonRefs();
+	public SpriteRefs sprites = new SpriteRefs();
 	
 	private int totalSteps;
 	private int safeSteps;
@@ -80,12 +79,12 @@ public class GameController : MonoBehaviour
 	
 	private void Awake()
 	{
-		GameManager.AA.LastClaxon = 0f;
-		GameManager.AA.IsDead = false;
+		GameManager.Data.LastClaxon = 0f;
+		GameManager.Data.IsDead = false;
 		
 		//Player
-		playerObject = Instantiate(players[(int)GameManager.AA.NinoType], new Vector3(-1, 0, 0), Quaternion.identity) as Transform;
-		GameManager.AA.PlayerObject = playerObject;
+		playerObject = Instantiate(players[(int)GameManager.Data.NinoType], new Vector3(-1, 0, 0), Quaternion.identity) as Transform;
+		GameManager.Data.PlayerObject = playerObject;
 	}
 	
 	private void Start()
@@ -102,14 +101,14 @@ public class GameController : MonoBehaviour
 		panels.buttons.SetActive(false);
 		buttons.doubler.gameObject.SetActive(false);
 		
-		labels.coins.text = GameManager.AA.Coins + string.Empty;
-		labels.heart.text = GameManager.AA.Heart + string.Empty;
+		labels.coins.text = GameManager.Data.Coins + string.Empty;
+		labels.heart.text = GameManager.Data.Heart + string.Empty;
 		labels.zombies.text = killedZombies + string.Empty;
 
-		if(GameManager.AA.X2Coins) {
-			labels.x2.gameObject.SetActive(true);
+		if(GameManager.Data.X2Coins) {
+			labels.DoublerText.gameObject.SetActive(true);
 		} else {
-			labels.x2.gameObject.SetActive(false);
+			labels.DoublerText.gameObject.SetActive(false);
 		}
 		
 		int prob = 0;
@@ -118,15 +117,15 @@ public class GameController : MonoBehaviour
 			// For this lane the weight comes from the current character's "Trees" prop, read as an
 			// int.
 			if(lanes[index].laneObject.name.Contains("LaneSafe0"))
-				lanes[index].laneChance = (int)GameManager.AA.Ninos[(int)GameManager.AA.NinoType].NinoProps["Trees"];
+				lanes[index].laneChance = (int)GameManager.Data.Ninos[(int)GameManager.Data.NinoType].NinoProps["Trees"];
 			prob += lanes[index].laneChance;
 		}
 
 		// The character props scale the thresholds down, and spawns happen when Random.value >=
 		// the threshold. For example, with CoinsFreq 0.4, 0.6 - 0.6*0.4*0.5 = 0.48, so coins
 		// appear on about 52% of eligible lanes instead of 40%.
-		coinsFreq -= coinsFreq * GameManager.AA.Ninos[(int)GameManager.AA.NinoType].NinoProps["CoinsFreq"] * 0.5f;
-		heartFreq -= heartFreq * GameManager.AA.Ninos[(int)GameManager.AA.NinoType].NinoProps["HeartFreq"] * 0.2f;
+		coinsFreq -= coinsFreq * GameManager.Data.Ninos[(int)GameManager.Data.NinoType].NinoProps["CoinsFreq"] * 0.5f;
+		heartFreq -= heartFreq * GameManager.Data.Ninos[(int)GameManager.Data.NinoType].NinoProps["HeartFreq"] * 0.2f;
 
 		//Para tiempo random
 		for(index = 0; index < lanes.Count; index++) {
@@ -197,12 +196,12 @@ public class GameController : MonoBehaviour
 		Pause();
 
 		//CONTROLES
-		if(GameManager.AA.ControlSwipeTap) {
+		if(GameManager.Data.ControlSwipeTap) {
 			buttons.controls.GetComponent<Image>().sprite = sprites.swipe;
 			swipeManager.SetActive(true);
 			dpadManager.SetActive(false);
 			tapManager.SetActive(false);
-		} else if(GameManager.AA.ControlDPad) {
+		} else if(GameManager.Data.ControlDPad) {
 			buttons.controls.GetComponent<Image>().sprite = sprites.dpad;
 			dpadManager.SetActive(true);
 			swipeManager.SetActive(false);
@@ -215,19 +214,19 @@ public class GameController : MonoBehaviour
 		}
 
 		//SONIDO
-		if(GameManager.AA.SfxOnOff) {
+		if(GameManager.Data.SfxOnOff) {
 			buttons.sound.GetComponent<Image>().sprite = sprites.on;
 		} else {
 			buttons.sound.GetComponent<Image>().sprite = sprites.off;
 		}
 
-		if(GameManager.AA.SupportsShadow) {
+		if(GameManager.Data.SupportsShadow) {
 			labels.shadowSupport.gameObject.SetActive (false);
 			buttons.shadow.onClick.AddListener(() => {
 				ShadowOnOff();
 			});
 
-			if(GameManager.AA.ShadowOnOff) {
+			if(GameManager.Data.ShadowOnOff) {
 				buttons.shadow.GetComponent<Image>().sprite = sprites.on;
 			} else {
 				buttons.shadow.GetComponent<Image>().sprite = sprites.off;
@@ -241,7 +240,7 @@ public class GameController : MonoBehaviour
 
 	void OnApplicationFocus(bool flag) {
 		// Auto-pauses on focus loss, except during game over or while an ad has focus.
-		if(!flag && !GameManager.AA.IsPaused && isGameOver == false && !adShowing) {
+		if(!flag && !GameManager.Data.IsPaused && isGameOver == false && !adShowing) {
 			Pause();
 		}
 	}
@@ -253,25 +252,25 @@ public class GameController : MonoBehaviour
 		StopCoroutine("ShowHelp");
 		StopCoroutine("ShowHelpTap");
 		
-		if(GameManager.AA.ControlSwipeTap) {
+		if(GameManager.Data.ControlSwipeTap) {
 			buttons.controls.GetComponent<Image>().sprite = sprites.tap;
-			GameManager.AA.ControlSwipeTap = false;
-			GameManager.AA.ControlDPad = false;
+			GameManager.Data.ControlSwipeTap = false;
+			GameManager.Data.ControlDPad = false;
 			swipeManager.SetActive(false);
 			tapManager.SetActive(true);
 			dpadManager.SetActive(false);
 
-		} else if(GameManager.AA.ControlDPad) {
+		} else if(GameManager.Data.ControlDPad) {
 			buttons.controls.GetComponent<Image>().sprite = sprites.swipe;
-			GameManager.AA.ControlSwipeTap = true;
-			GameManager.AA.ControlDPad = false;
+			GameManager.Data.ControlSwipeTap = true;
+			GameManager.Data.ControlDPad = false;
 			swipeManager.SetActive(true);
 			tapManager.SetActive(false);
 			dpadManager.SetActive(false);
 
 		} else {
-			GameManager.AA.ControlSwipeTap = false;
-			GameManager.AA.ControlDPad = true;
+			GameManager.Data.ControlSwipeTap = false;
+			GameManager.Data.ControlDPad = true;
 			buttons.controls.GetComponent<Image>().sprite = sprites.dpad;
 			swipeManager.SetActive(false);
 			tapManager.SetActive(false);
@@ -282,11 +281,11 @@ public class GameController : MonoBehaviour
 	private void SoundOnOff()
 	{
 		AudioManager.Play2D("Click");
-		if(GameManager.AA.SfxOnOff) {
+		if(GameManager.Data.SfxOnOff) {
 			buttons.sound.GetComponent<Image>().sprite = sprites.off;
-			GameManager.AA.SfxOnOff = false;
+			GameManager.Data.SfxOnOff = false;
 		} else {
-			GameManager.AA.SfxOnOff = true;
+			GameManager.Data.SfxOnOff = true;
 			buttons.sound.GetComponent<Image>().sprite = sprites.on;
 		}
 	}
@@ -294,13 +293,13 @@ public class GameController : MonoBehaviour
 	private void ShadowOnOff()
 	{
 		AudioManager.Play2D("Click");
-		if(GameManager.AA.ShadowOnOff) {
+		if(GameManager.Data.ShadowOnOff) {
 			buttons.shadow.GetComponent<Image>().sprite = sprites.off;
-			GameManager.AA.ShadowOnOff = false;
+			GameManager.Data.ShadowOnOff = false;
 			light.shadows = LightShadows.None;
 		} else {
 			buttons.shadow.GetComponent<Image>().sprite = sprites.on;
-			GameManager.AA.ShadowOnOff = true;
+			GameManager.Data.ShadowOnOff = true;
 			light.shadows = LightShadows.Hard;
 		}
 	}
@@ -325,7 +324,7 @@ public class GameController : MonoBehaviour
 	{
 		// Picks the first unlocked challenge not yet reached, in list order. If there is none,
 		// currentChallenge keeps its previous value.
-		foreach(Challenge challenge in GameManager.AA.Challenges) {
+		foreach(Challenge challenge in GameManager.Data.Challenges) {
 			if(challenge.Unlocked && !challenge.Reached) {
 				labels.challengeTitle.text = I2.Loc.ScriptLocalization.Get("Reto" + challenge.Id);
 				labels.challengeDescription.text = I2.Loc.ScriptLocalization.Get("RetoDesc" + challenge.Id);
@@ -385,9 +384,9 @@ public class GameController : MonoBehaviour
 	private void CheckFPS() 
 	{
 		if(isCheckedFPS || 
-		   !GameManager.AA.ShadowOnOff || 
-           !GameManager.AA.SupportsShadow || 
-           GameManager.AA.IsPaused) return;
+		   !GameManager.Data.ShadowOnOff || 
+           !GameManager.Data.SupportsShadow || 
+           GameManager.Data.IsPaused) return;
 		
 		// smoothDeltaTime avoids triggering on a single slow frame. The panel needs 20 consecutive
 		// frames under 20 fps, and it is shown at most once per run.
@@ -443,8 +442,8 @@ public class GameController : MonoBehaviour
 				
 				currentChallenge.Reached = true;
 				// Unlocks the next challenge by Id + 1, which assumes Challenges is ordered by Id.
-				if(GameManager.AA.Challenges.Count > currentChallenge.Id + 1) {
-					GameManager.AA.Challenges[currentChallenge.Id + 1].Unlocked = true;
+				if(GameManager.Data.Challenges.Count > currentChallenge.Id + 1) {
+					GameManager.Data.Challenges[currentChallenge.Id + 1].Unlocked = true;
 				}
 				
 				StartCoroutine(ShowWarningPanel());
@@ -554,9 +553,10 @@ public class GameController : MonoBehaviour
 	
 	private void LateUpdate()
 	{
+		FPSCounter();
 		// Caps the values every frame, so overflowing gains are clamped after the fact.
-		GameManager.AA.Heart = Mathf.Min(GameManager.AA.Heart, 9999);
-		GameManager.AA.Coins = Mathf.Min(GameManager.AA.Coins, 999999);
+		GameManager.Data.Heart = Mathf.Min(GameManager.Data.Heart, 9999);
+		GameManager.Data.Coins = Mathf.Min(GameManager.Data.Coins, 999999);
 
 		if (Input.GetMouseButtonDown(0)) {
 			stopWhile = true;
@@ -568,20 +568,20 @@ public class GameController : MonoBehaviour
 			adReady = true;
 			
 		if(Input.GetKeyDown(KeyCode.Escape)) {
-			if (!GameManager.AA.IsPaused)
+			if (!GameManager.Data.IsPaused)
 				Pause();
 			else
 				Unpause();
 		}
 		
-		GameManager.AA.LastClaxon -= Time.deltaTime;
+		GameManager.Data.LastClaxon -= Time.deltaTime;
 		
-		if(!GameManager.AA.IsPaused) {
+		if(!GameManager.Data.IsPaused) {
 			timer += Time.deltaTime;
 		}
 		
 		// The first run (MaxDistance 0) never shows the record panel.
-		if(!newRecordShowed && GameManager.AA.MaxDistance > 0 && totalSteps > GameManager.AA.MaxDistance) {
+		if(!newRecordShowed && GameManager.Data.MaxDistance > 0 && totalSteps > GameManager.Data.MaxDistance) {
 			StartCoroutine(ShowNewRecordPanel());
 		}
 				
@@ -685,7 +685,7 @@ public class GameController : MonoBehaviour
 	{
 		var temp = Mathf.FloorToInt(UnityEngine.Random.Range(0, lanesList.Count));
 
-		if(nextLanePosition < 0 || !GameManager.AA.Challenges[0].Reached) {
+		if(nextLanePosition < 0 || !GameManager.Data.Challenges[0].Reached) {
 			while(!lanesList[temp].laneObject.name.Contains("LaneSafe")) {
 				temp = Mathf.FloorToInt(UnityEngine.Random.Range(0, lanesList.Count));
 			}
@@ -718,7 +718,7 @@ public class GameController : MonoBehaviour
 			   temp = GetSafeLane();
 		   }
 		if(lanesList[temp].laneObject.name.Contains("LanePos")) {
-			if(!GameManager.AA.Challenges[1].Reached) {
+			if(!GameManager.Data.Challenges[1].Reached) {
 				temp = GetSafeLane();
 			} else if(lanesList[temp].laneObject.name.Contains("LanePos3")){
 				// This redraws until a LanePos2 turns up, so a LanePos3 is swapped for a shorter
@@ -855,7 +855,7 @@ public class GameController : MonoBehaviour
 				// The first 10 lanes of a run never get coins, zombies or hearts, and nothing
 				// spawns until challenge 0 is reached. The scene-wide tag count caps how many of
 				// each are alive at once.
-				if(tempLanes.Count >= 10 && UnityEngine.Random.value >= coinsFreq && GameManager.AA.Challenges[0].Reached) {
+				if(tempLanes.Count >= 10 && UnityEngine.Random.value >= coinsFreq && GameManager.Data.Challenges[0].Reached) {
 					if(maxCoins > GameObject.FindGameObjectsWithTag("Kopek").Length) {
 						Transform objectDrop = objectDropList[Mathf.FloorToInt(UnityEngine.Random.Range(0, objectDropList.Count))];
 		
@@ -877,7 +877,7 @@ public class GameController : MonoBehaviour
 					}
 				}
 
-				if(tempLanes.Count >= 10 && UnityEngine.Random.value < lanesList[index].itemChance && GameManager.AA.Challenges[0].Reached) {
+				if(tempLanes.Count >= 10 && UnityEngine.Random.value < lanesList[index].itemChance && GameManager.Data.Challenges[0].Reached) {
 					if(maxZombies > GameObject.FindGameObjectsWithTag("Enemy").Length) {
 						Transform _zombieDrop = ObtainZombie();
 					
@@ -895,7 +895,7 @@ public class GameController : MonoBehaviour
 					}
 				}
 
-				if(tempLanes.Count >= 10 && UnityEngine.Random.value >= heartFreq && GameManager.AA.Challenges[0].Reached) {
+				if(tempLanes.Count >= 10 && UnityEngine.Random.value >= heartFreq && GameManager.Data.Challenges[0].Reached) {
 					if(maxHearts > GameObject.FindGameObjectsWithTag("Heart").Length) {
 						Vector3 heartPosition = laneObject.position;
 					
@@ -919,13 +919,13 @@ public class GameController : MonoBehaviour
 	Transform ObtainZombie()
 	{
 		// The zombieType drawn from a random zombieDrops entry is used both as the index into
-		// GameManager.AA.Zombies and, in the return, as the index back into zombieDrops. So
+		// GameManager.Data.Zombies and, in the return, as the index back into zombieDrops. So
 		// zombieDrops must be ordered by ZombieType value. The loop redraws until the type's
 		// RequiredDistance is at most totalSteps, so at least one type must need no distance or
 		// this hangs.
 		int z = (int)zombieDrops[Mathf.FloorToInt(UnityEngine.Random.Range(0, zombieDrops.Count))].zombieType;
 		
-		while(totalSteps < GameManager.AA.Zombies[z].RequiredDistance) {
+		while(totalSteps < GameManager.Data.Zombies[z].RequiredDistance) {
 			z = (int)zombieDrops[Mathf.FloorToInt(UnityEngine.Random.Range(0, zombieDrops.Count))].zombieType;
 		}
 		
@@ -1008,13 +1008,13 @@ public class GameController : MonoBehaviour
 		labels.zombies.text = killedZombies + string.Empty;
 		iTween.ScaleFrom(icons.zombies.gameObject, new Vector3(1.2f, 1.2f, 1f), 1f);
 		
-		totalReward += GameManager.AA.Zombies[(int)zombieType].Reward;
+		totalReward += GameManager.Data.Zombies[(int)zombieType].Reward;
 	}
 	
-	private void ChangeScore(int changeValue)
+	private void ChangeScore(float changeValue)
 	{
-		GameManager.AA.Coins += changeValue;
-		labels.coins.text = GameManager.AA.Coins + string.Empty;
+		GameManager.Data.Coins += (int)changeValue;
+		labels.coins.text = GameManager.Data.Coins + string.Empty;
 		iTween.ScaleFrom(icons.coins.gameObject, new Vector3(1.2f, 1.2f, 1f), 1f);
 		
 		// Counts pickups, not coin value, and only for gains.
@@ -1022,10 +1022,10 @@ public class GameController : MonoBehaviour
 			collectedCoins++;
 	}
 
-	private void AddVida(int changeValue)
+	private void AddVida(float changeValue)
 	{
-		GameManager.AA.Heart += changeValue;
-		labels.heart.text = GameManager.AA.Heart + string.Empty;
+		GameManager.Data.Heart += (int)changeValue;
+		labels.heart.text = GameManager.Data.Heart + string.Empty;
 		iTween.ScaleFrom(icons.heart.gameObject, new Vector3(1.2f, 1.2f, 1f), 1f);
 	}
 	
@@ -1033,7 +1033,7 @@ public class GameController : MonoBehaviour
 	{
 		AudioManager.Play2D("Click");
 		
-		GameManager.AA.IsPaused = true;
+		GameManager.Data.IsPaused = true;
 		panels.hud.SetActive(false);
 
 		panels.pause.SetActive(true);
@@ -1048,9 +1048,9 @@ public class GameController : MonoBehaviour
 	{
 		StartCoroutine(_Unpause());
 		
-		if(GameManager.AA.ControlSwipeTap && GameManager.AA.ShowHelpSwipe == false) {
+		if(GameManager.Data.ControlSwipeTap && GameManager.Data.ShowHelpSwipe == false) {
 			StartCoroutine("ShowHelp");
-		} else if(GameManager.AA.ControlDPad == false && GameManager.AA.ControlSwipeTap == false && GameManager.AA.ShowHelpTap == false) {
+		} else if(GameManager.Data.ControlDPad == false && GameManager.Data.ControlSwipeTap == false && GameManager.Data.ShowHelpTap == false) {
 			// Tap help shows only for tap controls, and only once, because the flag is set inside
 			// the coroutine.
 			StartCoroutine("ShowHelpTap");
@@ -1066,7 +1066,7 @@ public class GameController : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		
 		// Unpausing waits for the hide animation, so input stays paused for 0.5 s.
-		GameManager.AA.IsPaused = false;
+		GameManager.Data.IsPaused = false;
 		panels.pause.SetActive(false);
 		panels.hud.SetActive(true);
 	}
@@ -1087,7 +1087,7 @@ public class GameController : MonoBehaviour
 
 	IEnumerator ShowHelp()
 	{
-		GameManager.AA.ShowHelpSwipe = true;
+		GameManager.Data.ShowHelpSwipe = true;
 
         while (timer <= 0.5f) yield return null;
         timer = 0f;
@@ -1130,21 +1130,21 @@ public class GameController : MonoBehaviour
 
 	IEnumerator ShowHelpTap()
 	{
-		GameManager.AA.ShowHelpTap = true;
+		GameManager.Data.ShowHelpTap = true;
 		
 		panels.tapUp.SetActive(true);
 		yield return new WaitForSeconds(2f);
-		while(GameManager.AA.IsPaused) yield return null;
+		while(GameManager.Data.IsPaused) yield return null;
 		panels.tapUp.SetActive(false);
 		
 		panels.tapLeft.SetActive(true);
 		yield return new WaitForSeconds(2f);
-		while(GameManager.AA.IsPaused) yield return null;
+		while(GameManager.Data.IsPaused) yield return null;
 		panels.tapLeft.SetActive(false);
 		
 		panels.tapRight.SetActive(true);
 		yield return new WaitForSeconds(2f);
-		while(GameManager.AA.IsPaused) yield return null;
+		while(GameManager.Data.IsPaused) yield return null;
 		panels.tapRight.SetActive(false);
 		
 		panels.tapDown.SetActive(true);
@@ -1162,23 +1162,23 @@ public class GameController : MonoBehaviour
 		if(flag) {
 			// If there are too few hearts, the panel is already hidden and isGameOver is cleared,
 			// but no revive happens.
-			if(rebornHearts > GameManager.AA.Heart) return;
+			if(rebornHearts > GameManager.Data.Heart) return;
 
-			GameManager.AA.Heart -= rebornHearts;
+			GameManager.Data.Heart -= rebornHearts;
 			if(PlayGameServices.isSignedIn()) {
 				PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID", true);
 			}
 
-			labels.heart.text = GameManager.AA.Heart + string.Empty;
+			labels.heart.text = GameManager.Data.Heart + string.Empty;
 			_RebornPlayer();
 		} else {
 			adShowing = true;
 
-			GameManager.AA.IsPaused = true;
+			GameManager.Data.IsPaused = true;
 			var options = new ShowOptions {
 				resultCallback  = result => {
 					adShowing = false;
-					GameManager.AA.IsPaused = false;
+					GameManager.Data.IsPaused = false;
 					_RebornPlayer();
 				}
 			};
@@ -1192,7 +1192,7 @@ public class GameController : MonoBehaviour
 	{
 		buttons.pause.gameObject.SetActive(true);
 		panels.steps.SetActive(true);
-		if(GameManager.AA.ControlDPad) dpadManager.SetActive(true);
+		if(GameManager.Data.ControlDPad) dpadManager.SetActive(true);
 		
 		foreach(Transform laneObject in tempLanes) {
 			if(laneObject.position.x > lastPlayerPosition.x && 
@@ -1213,10 +1213,10 @@ public class GameController : MonoBehaviour
 				}	
 
 				AudioManager.Play2D("Reborn");
-				playerObject = Instantiate(players[(int)GameManager.AA.NinoType], new Vector3(laneObject.position.x, 0, z), Quaternion.identity) as Transform;
+				playerObject = Instantiate(players[(int)GameManager.Data.NinoType], new Vector3(laneObject.position.x, 0, z), Quaternion.identity) as Transform;
 				// IsDead is cleared a moment after the spawn rather than at once.
 				Invoke("SetNotDead", 0.1f);
-				GameManager.AA.PlayerObject = playerObject;
+				GameManager.Data.PlayerObject = playerObject;
 				adReady = false;
 				break;
 			}
@@ -1237,7 +1237,7 @@ public class GameController : MonoBehaviour
 	
 	private void SetNotDead()
 	{
-		GameManager.AA.IsDead = false;
+		GameManager.Data.IsDead = false;
 	}
 
 	bool isAdShown;
@@ -1286,7 +1286,7 @@ public class GameController : MonoBehaviour
 		panels.rebornButton.SetActive(false);
 		panels.rebornAds.SetActive(false);
 
-		if(rebornHearts <= GameManager.AA.Heart) {
+		if(rebornHearts <= GameManager.Data.Heart) {
 			// The ad option is offered on the first death, or with a 10% chance later, and only
 			// once an ad is ready. With no affordable option, the slider drains 4x faster.
 			if(rebornHearts == 1 || UnityEngine.Random.value < 0.1f) {
@@ -1321,7 +1321,7 @@ public class GameController : MonoBehaviour
 		yield return new WaitForSeconds(1.5f);	
 
 		// ADS
-		if(!GameManager.AA.AdsFree && GameManager.AA.Challenges[3].Reached && UnityEngine.Random.value >= 0f) {
+		if(!GameManager.Data.AdsFree && GameManager.Data.Challenges[3].Reached && UnityEngine.Random.value >= 0f) {
 			if(UnityEngine.Random.value >= 0.5f) {
 				ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.Default);
 				InvokeRepeating("ShowChartboost", 0f, 0.2f);
@@ -1339,16 +1339,16 @@ public class GameController : MonoBehaviour
 		
 		labels.totalSteps.text = totalSteps + string.Empty;
 		
-		if(GameManager.AA.MaxDistance == 0) {
+		if(GameManager.Data.MaxDistance == 0) {
 			labels.highScore.text = string.Empty;
 			labels.highScore.gameObject.SetActive (false);
-			GameManager.AA.MaxDistance = totalSteps;
+			GameManager.Data.MaxDistance = totalSteps;
 		} else {
-			if(totalSteps > GameManager.AA.MaxDistance) {
+			if(totalSteps > GameManager.Data.MaxDistance) {
 				labels.highScore.text = I2.Loc.ScriptLocalization.Get("MaxDist") + " " + totalSteps;
-				GameManager.AA.MaxDistance = totalSteps;
+				GameManager.Data.MaxDistance = totalSteps;
 			} else {
-				labels.highScore.text = I2.Loc.ScriptLocalization.Get("MaxDist") + " " + GameManager.AA.MaxDistance;
+				labels.highScore.text = I2.Loc.ScriptLocalization.Get("MaxDist") + " " + GameManager.Data.MaxDistance;
 			}
 		}
 
@@ -1364,18 +1364,18 @@ public class GameController : MonoBehaviour
 
 			iTween.ScaleFrom(icons.coins.gameObject, new Vector3(1.2f, 1.2f, 1f), 1f);
 			
-			int initCoins = GameManager.AA.Coins;
+			int initCoins = GameManager.Data.Coins;
             stopWhile = false;
-            GameManager.AA.Coins += currentChallenge.Reward;
+            GameManager.Data.Coins += currentChallenge.Reward;
             // Counts up one coin per frame. A tap sets stopWhile, which ends the count early, and
             // then the final total is shown.
-            while (initCoins < GameManager.AA.Coins && !stopWhile) {
+            while (initCoins < GameManager.Data.Coins && !stopWhile) {
 				initCoins++;
 				labels.coins.text = initCoins + string.Empty;
 				yield return null;
 			}
 
-			labels.coins.text = GameManager.AA.Coins + string.Empty;
+			labels.coins.text = GameManager.Data.Coins + string.Empty;
 		}
 		
 		yield return new WaitForSeconds(1f); // Delay for zombies appear
@@ -1383,8 +1383,8 @@ public class GameController : MonoBehaviour
 		if(killedZombies > 0) {
 			
 			// Total killed zombies
-			if(killedZombies > GameManager.AA.MaxKilledZombies) {
-				GameManager.AA.MaxKilledZombies = killedZombies;
+			if(killedZombies > GameManager.Data.MaxKilledZombies) {
+				GameManager.Data.MaxKilledZombies = killedZombies;
 			}
 			
 			//LABELS
@@ -1399,7 +1399,7 @@ public class GameController : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 
 			// Multiply coins
-			if(GameManager.AA.X2Coins) {
+			if(GameManager.Data.X2Coins) {
 				// Doubles only the zombie reward. The challenge reward is already added above.
 				totalReward *= 2;
 			}
@@ -1413,15 +1413,15 @@ public class GameController : MonoBehaviour
 
 			stopWhile = false;
 			
-			int initCoins = GameManager.AA.Coins;
-			GameManager.AA.Coins += totalReward;
-			while( initCoins < GameManager.AA.Coins && !stopWhile) {
+			int initCoins = GameManager.Data.Coins;
+			GameManager.Data.Coins += totalReward;
+			while( initCoins < GameManager.Data.Coins && !stopWhile) {
 				initCoins++;
 				labels.coins.text = initCoins + string.Empty;
 				yield return null;
 			}
 			
-			labels.coins.text = GameManager.AA.Coins + string.Empty;
+			labels.coins.text = GameManager.Data.Coins + string.Empty;
 			yield return new WaitForSeconds(0.5f);
 			
 		}
@@ -1430,7 +1430,7 @@ public class GameController : MonoBehaviour
 
 		panels.buttons.SetActive(true);
 
-		if(!GameManager.AA.X2Coins) {
+		if(!GameManager.Data.X2Coins) {
 			yield return new WaitForSeconds(0.25f);
 			buttons.doubler.gameObject.SetActive(true);
 		}
@@ -1449,7 +1449,7 @@ public class GameController : MonoBehaviour
 	private void MainMenu(bool flag)
 	{
 		AudioManager.Play2D("Click");
-		GameManager.AA.ShowIAP = flag;
+		GameManager.Data.ShowIAP = flag;
 		
 		DataManager.Save();
 		Destroy(GameObject.Find("AudioManager"));

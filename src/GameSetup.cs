@@ -553,7 +553,7 @@ public class GameSetup : MonoBehaviour
 		GameManager.Data.Challenges [14].PosLane = 0;
 		GameManager.Data.Challenges [14].TotalLane = 0;
 		GameManager.Data.Challenges [14].CollectedCoins = 0;
-		GameManager.Data.Challenges [14].KilledZombies = 5;
+		GameManager.Data.Challenges [14].KilledZombies = 3;
 		GameManager.Data.Challenges [14].ZombieType = ZombieType.Mariachi;
 		GameManager.Data.Challenges [14].Reward = 600;
 	}

@@ -86,15 +86,15 @@ public class Nino {
 	public void ApplyUpgrade(string _skill) {
 		
     	// This is cleared even when the purchase fails below.
-    	GameManager.AA.FirstPlay = false;
+    	GameManager.Data.FirstPlay = false;
     	if (nextUpgradeId[_skill] < upgrades[_skill].Count) {
-			if (GameManager.AA.Coins >= upgradesPrices[_skill][nextUpgradeId[_skill]]) {
+			if (GameManager.Data.Coins >= upgradesPrices[_skill][nextUpgradeId[_skill]]) {
 
 				// Add and charge both read the index before it is incremented. Example: upgrades
 				// [0.5, 0.5, 1], prices [100, 200, 300], index 1, 250 coins: the prop gains 0.5,
 				// coins drop to 50, and the index becomes 2.
 				ninoProps[_skill] += upgrades[_skill][nextUpgradeId[_skill]];
-				GameManager.AA.Coins -= upgradesPrices[_skill][nextUpgradeId[_skill]];
+				GameManager.Data.Coins -= upgradesPrices[_skill][nextUpgradeId[_skill]];
 				nextUpgradeId[_skill]++;
 
 				if (_skill.Equals("Speed")) {

@@ -1,0 +1,8 @@
+public enum ChallengeType {
+	TotalLane,
+	SafeLane,
+	CarLane,
+	CollectedCoins,
+	KilledZombies,
+	PosLane
+}
