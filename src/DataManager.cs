@@ -4,7 +4,9 @@ using UnityEngine;
 
 /// <summary>
 /// Keeps the whole of GameManager.Data in PlayerPrefs as XML of GameAA's public properties.
-/// PlayerObject, a live scene Transform, is left out.
+/// PlayerObject, a live scene Transform, is left out. Until GameSetup has set the data up or
+/// loaded it (it has no challenges yet), Save keeps the stored data: the splash saves before the
+/// menu's GameSetup runs.
 /// </summary>
 public static class DataManager
 {
@@ -25,6 +27,7 @@ public static class DataManager
 
 	public static void Save()
 	{
+		if (GameManager.Data.Challenges.Count == 0) return;
 		StringWriter writer = new StringWriter();
 		Serializer.Serialize(writer, GameManager.Data);
 		PlayerPrefs.SetString(key, writer.ToString());

@@ -109,10 +109,11 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Behaviours()
 		{
-			return Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+			return Objects().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
 		}
 
-		internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed && g.activeInHierarchy).ToList(); }
+		/// <summary>The live active objects of the loaded scenes.</summary>
+		public static IEnumerable<GameObject> Objects() { return objects.Where(g => !g.destroyed && g.activeInHierarchy).ToList(); }
 
 		internal static GameObject Root(Object obj)
 		{

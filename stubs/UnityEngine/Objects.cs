@@ -89,9 +89,9 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { Host.Send(this, methodName, value, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { Host.Send(this, methodName, null, options); }
 
-		public static GameObject Find(string name) { return Host.Live().FirstOrDefault(g => g.name == name); }
-		public static GameObject FindGameObjectWithTag(string tag) { return Host.Live().FirstOrDefault(g => g.tag == tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Host.Live().Where(g => g.tag == tag).ToArray(); }
+		public static GameObject Find(string name) { return Host.Objects().FirstOrDefault(g => g.name == name); }
+		public static GameObject FindGameObjectWithTag(string tag) { return Host.Objects().FirstOrDefault(g => g.tag == tag); }
+		public static GameObject[] FindGameObjectsWithTag(string tag) { return Host.Objects().Where(g => g.tag == tag).ToArray(); }
 	}
 
 	public class Component : Object

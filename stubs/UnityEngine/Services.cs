@@ -154,7 +154,7 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit { distance = float.MaxValue };
 			Vector3 d = direction.normalized;
-			foreach (GameObject g in Host.Live())
+			foreach (GameObject g in Host.Objects())
 			{
 				if ((layerMask & (1 << g.layer)) == 0) continue;
 				foreach (BoxCollider box in g.components.OfType<BoxCollider>())
