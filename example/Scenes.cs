@@ -14,14 +14,14 @@ public static class Scenes
 		Host.RegisterScene("Game", Game);
 	}
 
-	static void Intro()
+	public static void Intro()
 	{
 		Intro intro = Obj("Intro").AddComponent<Intro>();
 		intro.nextScene = "MainMenu";
 		intro.background = Obj("Background").AddComponent<Image>();
 	}
 
-	static void MainMenu()
+	public static void MainMenu()
 	{
 		GameSetup setup = Obj("GameSetup").AddComponent<GameSetup>();
 		setup.coins = 100;
@@ -41,9 +41,10 @@ public static class Scenes
 		gps.achievement = UIButton("Achievement", null, null);
 		gps.moreApps = UIButton("MoreApps", null, () => links.LoadURL("https://example.com/more-apps"));
 		UIButton("Play", null, () => links.Load("Game"));
+		UIButton("Reload", null, links.RestartLevel);
 	}
 
-	static void Game()
+	public static void Game()
 	{
 		GameObject go = Obj("GameController", null, "GameController");
 		GameController gc = go.AddComponent<GameController>();
@@ -201,7 +202,7 @@ public static class Scenes
 	{
 		GameObject player = Prefab(name, "Player");
 		player.layer = 8;
-		player.AddComponent<BoxCollider>();
+		player.AddComponent<BoxCollider>().center = new Vector3(0f, 0.5f, 0f);
 		return player.transform;
 	}
 

@@ -1323,7 +1323,7 @@ public class GameController : MonoBehaviour
 		// ADS
 		if(!GameManager.Data.AdsFree && GameManager.Data.Challenges[3].Reached && UnityEngine.Random.value >= 0f) {
 			if(UnityEngine.Random.value >= 0.5f) {
-				ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.Default);
+				ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.ItemStore);
 				InvokeRepeating("ShowChartboost", 0f, 0.2f);
 			} else {
 				AdMobAndroid.requestInterstitial("YOUR_ADMOB_INTERSTITIAL_UNIT_ID");

@@ -36,7 +36,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool active = true, dontDestroy, prefab, awoken;
+		internal bool active = true, dontDestroy, prefab;
 
 		public string tag = "Untagged";
 		public int layer;
