@@ -74,7 +74,7 @@ public class Commands
 	{
 		if (type == typeof(string)) return arg;
 		if (type.IsEnum) return Enum.Parse(type, arg);
-		float[] v = arg.Split(',').Select(Number).ToArray();
+		float[] v = type == typeof(Vector3) || type == typeof(Vector2) ? arg.Split(',').Select(Number).ToArray() : null;
 		if (type == typeof(Vector3)) return new Vector3(v[0], v[1], v[2]);
 		if (type == typeof(Vector2)) return new Vector2(v[0], v[1]);
 		if (type == typeof(bool)) return bool.Parse(arg);

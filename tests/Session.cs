@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -27,6 +28,8 @@ public class Session
 		PlayGameServices.scores.Clear();
 		UnityEngine.Random.InitState(7);
 		GameManager.Data = new GameAA();
+		// A new program starts with no ambient asked for.
+		typeof(AudioManager).GetField("lastClip", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, string.Empty);
 		Scenes.Register();
 		if (beforeStart != null) beforeStart(this);
 		Host.Load("Intro");
