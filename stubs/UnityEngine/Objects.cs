@@ -48,8 +48,6 @@ namespace UnityEngine
 			Host.Register(this);
 		}
 
-		public GameObject() : this("GameObject") { }
-
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
@@ -87,7 +85,6 @@ namespace UnityEngine
 		}
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { Host.Send(this, methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { Host.Send(this, methodName, null, options); }
 
 		public static GameObject Find(string name) { return Host.Objects().FirstOrDefault(g => g.name == name); }
 		public static GameObject FindGameObjectWithTag(string tag) { return Host.Objects().FirstOrDefault(g => g.tag == tag); }
@@ -101,7 +98,7 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return owner; } internal set { owner = value; } }
 		public Transform transform { get { return owner.transform; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
+		public string tag { get { return owner.tag; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
