@@ -64,9 +64,8 @@ public class Commands
 	static void Send(GameObject target, string method, string arg)
 	{
 		if (arg == null) { target.SendMessage(method); return; }
-		ParameterInfo parameter = target.GetComponents<Component>()
-			.SelectMany(c => c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-			.Where(m => m.Name == method && m.GetParameters().Length == 1).Select(m => m.GetParameters()[0]).FirstOrDefault();
+		ParameterInfo parameter = target.GetComponents<Component>().Select(c => Host.Method(c.GetType(), method))
+			.Where(m => m != null && m.GetParameters().Length == 1).Select(m => m.GetParameters()[0]).FirstOrDefault();
 		target.SendMessage(method, parameter == null ? arg : Parse(arg, parameter.ParameterType));
 	}
 

@@ -258,7 +258,8 @@ namespace UnityEngine
 			return obj;
 		}
 
-		internal static MethodInfo Method(Type type, string name)
+		/// <summary>The method that a message of that name reaches on a component of the type, or null.</summary>
+		public static MethodInfo Method(Type type, string name)
 		{
 			var key = Tuple.Create(type, name);
 			if (methods.TryGetValue(key, out MethodInfo m)) return m;
@@ -268,10 +269,12 @@ namespace UnityEngine
 			return methods[key] = m;
 		}
 
-		static void Call(Component c, string name)
+		static void Call(Component c, string name) { Deliver(c, Method(c.GetType(), name), null, name); }
+
+		// A method that returns IEnumerator starts as a coroutine under its name.
+		static void Deliver(Component c, MethodInfo m, object value, string name)
 		{
-			MethodInfo m = Method(c.GetType(), name);
-			if (m != null && Call(c, m, null) is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e, name);
+			if (m != null && Call(c, m, value) is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e, name);
 		}
 
 		// Reflection widens a number to the parameter's type and refuses to narrow it, as Unity does.
@@ -301,7 +304,7 @@ namespace UnityEngine
 				MethodInfo m = Method(c.GetType(), name);
 				if (m == null) continue;
 				received = true;
-				if (Call(c, m, value) is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e, name);
+				Deliver(c, m, value, name);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
