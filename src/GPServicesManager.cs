@@ -150,7 +150,7 @@ public class GPServicesManager : MonoBehaviour {
 		if(GameManager.Data.MaxDistance>=50){PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_6", true);}
 		if(GameManager.Data.MaxDistance>=500){PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_7", true);}
 		if(GameManager.Data.MaxDistance>=500 && GameManager.Data.MaxKilledZombies>=150){PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_8", true);}
-		if(GameManager.Data.Ninos[0].NextUpgradeId["Speed"]>0 || GameManager.Data.Ninos[1].NextUpgradeId["Speed"]>0){PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_6", true);} //Upgrade some player to any level
+		if(GameManager.Data.Ninos[0].NextUpgradeId["Speed"]>0 || GameManager.Data.Ninos[1].NextUpgradeId["Speed"]>0){PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_15", true);} //Upgrade some player to any level
 		// A player counts as full when the next Speed upgrade index has reached the size of the
 		// Speed upgrade list.
 		if(GameManager.Data.Ninos[0].NextUpgradeId["Speed"]==GameManager.Data.Ninos[0].Upgrades["Speed"].Count 

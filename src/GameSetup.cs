@@ -349,7 +349,7 @@ public class GameSetup : MonoBehaviour
 		GameManager.Data.Challenges [4].SafeLane = 0;
 		GameManager.Data.Challenges [4].CarLane = 0;
 		// PosLane holds the goal for the challenges whose Description speaks of subway lanes.
-		GameManager.Data.Challenges [4].PosLane = 2;
+		GameManager.Data.Challenges [4].PosLane = 1;
 		GameManager.Data.Challenges [4].CollectedCoins = 0;
 		GameManager.Data.Challenges [4].KilledZombies = 0;
 		GameManager.Data.Challenges [4].ZombieType = ZombieType.Any;

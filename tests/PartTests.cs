@@ -114,11 +114,13 @@ public class PartTests
 		Assert.True(PlayGameServices.isSignedIn());
 		GameManager.Data.MaxDistance = 60;
 		GameManager.Data.MaxKilledZombies = 30;
+		GameManager.Data.Ninos[0].NextUpgradeId["Speed"] = 1;
 		DataManager.Save();
 		PlayGameServices.achievements.Clear();
 		var s = new Session(prefs).ToMenu();
 		Assert.Contains("YOUR_ACHIEVEMENT_ID_4", PlayGameServices.achievements);
 		Assert.Contains("YOUR_ACHIEVEMENT_ID_6", PlayGameServices.achievements);
+		Assert.Contains("YOUR_ACHIEVEMENT_ID_15", PlayGameServices.achievements);
 		Assert.DoesNotContain("YOUR_ACHIEVEMENT_ID_5", PlayGameServices.achievements);
 		Assert.Empty(PlayGameServices.scores);
 		Assert.Contains("leaderboards shown", s.Do("click Leaderboard"));

@@ -113,6 +113,14 @@ public class RunTests
 		Assert.False(GameManager.Data.Challenges[3].Unlocked);
 		s.Do("send GameController GameOver 3,0,0", "wait 12");
 		Assert.Equal("COMPLETED", gc.labels.challengeStats2.text);
+
+		// "Cross a subway lane.": one LanePos lane is the goal.
+		s = new Session().ToMenu();
+		for (int i = 0; i < 4; i++) GameManager.Data.Challenges[i].Reached = true;
+		GameManager.Data.Challenges[4].Unlocked = true;
+		s.ToGame();
+		s.Step(1, 2);
+		Assert.True(GameManager.Data.Challenges[4].Reached);
 	}
 
 	[Fact]
