@@ -130,11 +130,10 @@ public class GPServicesManager : MonoBehaviour {
 	}
 	
 	void SetLeaderBoards(){
-		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_1", (long)GameManager.Data.MaxDistance, string.Empty);
-		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_2", (long)GameManager.Data.MaxKilledZombies, string.Empty);
-		// The third board gets best distance plus best kills, e.g. 420 + 30 = 450. The cast to
-		// long drops any fraction.
-		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_3", (long)(GameManager.Data.MaxDistance+GameManager.Data.MaxKilledZombies), string.Empty);
+		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_1", GameManager.Data.MaxDistance, string.Empty);
+		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_2", GameManager.Data.MaxKilledZombies, string.Empty);
+		// The third board gets best distance plus best kills, e.g. 420 + 30 = 450.
+		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_3", GameManager.Data.MaxDistance+GameManager.Data.MaxKilledZombies, string.Empty);
 	}
 
 	/// <summary>

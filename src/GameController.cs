@@ -83,7 +83,7 @@ public class GameController : MonoBehaviour
 		GameManager.Data.IsDead = false;
 		
 		//Player
-		playerObject = Instantiate(players[(int)GameManager.Data.NinoType], new Vector3(-1, 0, 0), Quaternion.identity) as Transform;
+		playerObject = Instantiate(players[(int)GameManager.Data.NinoType], new Vector3(-1, 0, 0), Quaternion.identity);
 		GameManager.Data.PlayerObject = playerObject;
 	}
 	
@@ -1213,7 +1213,7 @@ public class GameController : MonoBehaviour
 				}	
 
 				AudioManager.Play2D("Reborn");
-				playerObject = Instantiate(players[(int)GameManager.Data.NinoType], new Vector3(laneObject.position.x, 0, z), Quaternion.identity) as Transform;
+				playerObject = Instantiate(players[(int)GameManager.Data.NinoType], new Vector3(laneObject.position.x, 0, z), Quaternion.identity);
 				// IsDead is cleared a moment after the spawn rather than at once.
 				Invoke("SetNotDead", 0.1f);
 				GameManager.Data.PlayerObject = playerObject;
