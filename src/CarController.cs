@@ -72,11 +72,6 @@ public class CarController : MonoBehaviour
             {
                 if (func.targetTag != string.Empty && func.functionName != string.Empty)
                 {
-                    Vector3 fwd = transform.TransformDirection(Vector3.forward);
-                    Vector3 toOther = other.transform.position - transform.position;
-
-                    float dotP = Vector3.Dot(fwd, toOther);
-
                     // Every entry sends 1, whatever its functionParameter is.
                     GameObject.FindGameObjectWithTag(func.targetTag).SendMessage(func.functionName, 1);
                 }

@@ -111,14 +111,11 @@ public class GameController : MonoBehaviour
 			labels.DoublerText.gameObject.SetActive(false);
 		}
 		
-		int prob = 0;
-		int prob2 = 0;
 		for(index = 0; index < lanes.Count; index++) {
 			// For this lane the weight comes from the current character's "Trees" prop, read as an
 			// int.
 			if(lanes[index].laneObject.name.Contains("LaneSafe0"))
 				lanes[index].laneChance = (int)GameManager.Data.Ninos[(int)GameManager.Data.NinoType].NinoProps["Trees"];
-			prob += lanes[index].laneChance;
 		}
 
 		// The character props scale the thresholds down, and spawns happen when Random.value >=
@@ -131,20 +128,13 @@ public class GameController : MonoBehaviour
 		for(index = 0; index < lanes.Count; index++) {
 			for(int k = 0; k < lanes[index].laneChance; k++) {
 				lanesList.Add(lanes[index]);
-				prob2++;
 			}
 		}
 
-		int prob3 =0;
-		int pro4 = 0;
-		for(index = 0; index < objectDrops.Count; index++) {
-			prob3 += objectDrops[index].dropChance;
-		}
 		//Para tiempo random
 		for(index = 0; index < objectDrops.Count; index++) {
 			for(int k = 0; k < objectDrops[index].dropChance; k++) {
 				objectDropList.Add(objectDrops[index].droppedObject);
-				pro4++;
 			}
 		}
 
@@ -428,8 +418,6 @@ public class GameController : MonoBehaviour
 	
 	private void CheckChallengeStatus()
 	{
-		var val = false;
-		
 		if(currentChallenge != null && !currentChallenge.Reached) {
 			// Every requirement must be met, not only the one for the challenge's type, so
 			// thresholds that are not used need to be 0.
@@ -772,8 +760,7 @@ public class GameController : MonoBehaviour
 		maxZombies = 6;
 		maxHearts = 1;
 		
-		var temp = GetBasicRules();
-		return temp;
+		return GetBasicRules();
 	}
 
 	private int GetLevel4()
@@ -782,8 +769,7 @@ public class GameController : MonoBehaviour
 		maxZombies = 10;
 		maxHearts = 2;
 		
-		var temp = GetBasicRules();
-		return temp;
+		return GetBasicRules();
 	}
 	
 	List<Transform> tempLanes = new List<Transform>();
