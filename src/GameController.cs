@@ -228,9 +228,9 @@ public class GameController : MonoBehaviour
 		}
 	}
 
-	void OnApplicationFocus(bool flag) {
+	void OnApplicationFocus(bool hasFocus) {
 		// Auto-pauses on focus loss, except during game over or while an ad has focus.
-		if(!flag && !GameManager.Data.IsPaused && isGameOver == false && !adShowing) {
+		if(!hasFocus && !GameManager.Data.IsPaused && isGameOver == false && !adShowing) {
 			Pause();
 		}
 	}
@@ -1138,14 +1138,14 @@ public class GameController : MonoBehaviour
 		panels.tapDown.SetActive(false);
 	}
 	
-	public void RebornPlayer(bool flag) 
+	public void RebornPlayer(bool withHearts) 
 	{
 		StopCoroutine("GameOver");
 		isGameOver = false;
 		
 		panels.reborn.SetActive(false);
 		
-		if(flag) {
+		if(withHearts) {
 			// If there are too few hearts, the panel is already hidden and isGameOver is cleared,
 			// but no revive happens.
 			if(rebornHearts > GameManager.Data.Heart) return;
@@ -1432,10 +1432,10 @@ public class GameController : MonoBehaviour
 		Application.LoadLevel(Application.loadedLevelName);		
 	}
 	
-	private void MainMenu(bool flag)
+	private void MainMenu(bool showIAP)
 	{
 		AudioManager.Play2D("Click");
-		GameManager.Data.ShowIAP = flag;
+		GameManager.Data.ShowIAP = showIAP;
 		
 		DataManager.Save();
 		Destroy(GameObject.Find("AudioManager"));
